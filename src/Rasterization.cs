@@ -624,7 +624,7 @@ namespace __default {
       this.isRoot = isRoot;
     }
     public override bool Equals(object other) {
-      var oth = other as __default.Rectangle_Rectangle;
+      var oth = other as global::__default.Rectangle_Rectangle;
       // Equality covers all six fields, including label and isRoot.
       return oth != null && this.labe.Equals(oth.labe) && this.x.Equals(oth.x) && this.y.Equals(oth.y) && this.w.Equals(oth.w) && this.h.Equals(oth.h) && this.isRoot.Equals(oth.isRoot);
     }
@@ -675,17 +675,17 @@ namespace __default {
         return _d;
       }
     }
-    private static __default.Base_Rectangle theDefault;
-    public static __default.Base_Rectangle Default {
+    private static global::__default.Base_Rectangle theDefault;
+    public static global::__default.Base_Rectangle Default {
       get {
         if (theDefault == null) {
-          theDefault = new __default.Rectangle_Rectangle(Dafny.Sequence<char>.Empty, BigInteger.Zero, BigInteger.Zero, BigInteger.Zero, BigInteger.Zero, false);
+          theDefault = new global::__default.Rectangle_Rectangle(Dafny.Sequence<char>.Empty, BigInteger.Zero, BigInteger.Zero, BigInteger.Zero, BigInteger.Zero, false);
         }
         return theDefault;
       }
     }
     public override bool Equals(object other) {
-      return other is __default.Rectangle && this._D.Equals(((__default.Rectangle)other)._D);
+      return other is global::__default.Rectangle && this._D.Equals(((global::__default.Rectangle)other)._D);
     }
     public override int GetHashCode() {
       return this._D.GetHashCode();
@@ -699,37 +699,37 @@ namespace __default {
     public Dafny.Sequence<char> dtor_labe {
       get {
         var d = this._D;
-        return ((__default.Rectangle_Rectangle)d).labe;
+        return ((global::__default.Rectangle_Rectangle)d).labe;
       }
     }
     public BigInteger dtor_x {
       get {
         var d = this._D;
-        return ((__default.Rectangle_Rectangle)d).x;
+        return ((global::__default.Rectangle_Rectangle)d).x;
       }
     }
     public BigInteger dtor_y {
       get {
         var d = this._D;
-        return ((__default.Rectangle_Rectangle)d).y;
+        return ((global::__default.Rectangle_Rectangle)d).y;
       }
     }
     public BigInteger dtor_w {
       get {
         var d = this._D;
-        return ((__default.Rectangle_Rectangle)d).w;
+        return ((global::__default.Rectangle_Rectangle)d).w;
       }
     }
     public BigInteger dtor_h {
       get {
         var d = this._D;
-        return ((__default.Rectangle_Rectangle)d).h;
+        return ((global::__default.Rectangle_Rectangle)d).h;
       }
     }
     public bool dtor_isRoot {
       get {
         var d = this._D;
-        return ((__default.Rectangle_Rectangle)d).isRoot;
+        return ((global::__default.Rectangle_Rectangle)d).isRoot;
       }
     }
   }

@@ -2,7 +2,7 @@ using System;
 using System.Numerics;
 namespace Dafny {
   using Set = DafnySet<object>;
-  using Seq = DafnySequence<object>;
+  using Seq = Sequence<object>;
 }
 
 namespace __default {
