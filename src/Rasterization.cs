@@ -241,7 +241,7 @@ namespace __default {
     {
       return Dafny.Helpers.QuantInt(0, cover.GetLength(0), true, new System.Predicate<System.Numerics.BigInteger>((_123_x) => {
         return !(0 <= _123_x && _123_x < cover.GetLength(0)) || (__default.okRect(cover[(int)((_123_x)), (int)((0))])) && (Dafny.Helpers.QuantInt(0, cover.GetLength(1), true, new System.Predicate<System.Numerics.BigInteger>((_124_y) => {
-          return !(0 <= _124_y && _124_y < cover.GetLength(1)) || (__default.okRect(cover[(int)((0)), (int)((_124_y))]));
+          return !(0 <= _124_y && _124_y < cover.GetLength(1)) || (__default.okRect(cover[(int)((_123_x)), (int)((_124_y))]));
         })));
       }));
     }
@@ -249,7 +249,7 @@ namespace __default {
     {
       return Dafny.Helpers.QuantInt(0, cover.GetLength(0), true, new System.Predicate<System.Numerics.BigInteger>((_125_x) => {
         return !(0 <= _125_x && _125_x < cover.GetLength(0)) || (rectInCover(cover, cover[(int)((_125_x)), (int)((0))])) && (Dafny.Helpers.QuantInt(0, cover.GetLength(1), true, new System.Predicate<System.Numerics.BigInteger>((_126_y) => {
-          return !(0 <= _126_y && _126_y < cover.GetLength(1)) || (rectInCover(cover, cover[(int)((0)), (int)((_126_y))]));
+          return !(0 <= _126_y && _126_y < cover.GetLength(1)) || (rectInCover(cover, cover[(int)((_125_x)), (int)((_126_y))]));
         })));
       }));
     }

@@ -157,6 +157,22 @@ namespace Rasterization.Tests {
       Assert.False(c.rectInCover(cover, Cells.R("past", 2, 0, 1, 1)));
       Assert.False(c.rectInCover(cover, Cells.R("before", 0, -1, 1, 1)));
     }
+
+    [Fact]
+    public void OkRectsChecksEveryCell() {
+      var flat = Cells.Cover(Cells.R("big", 0, 0, 2, 2), Cells.R("flat", 1, 1, 1, 0));
+      Assert.False(flat.okRects(flat.rects));
+      var good = Cells.Cover(Cells.R("big", 0, 0, 2, 2));
+      Assert.True(good.okRects(good.rects));
+    }
+
+    [Fact]
+    public void RectsInCoverChecksEveryCell() {
+      var c = Cells.Cover(Cells.R("a", 0, 0, 1, 1), Cells.R("b", 1, 1, 1, 1));
+      Assert.True(c.rectsInCover(c.rects));
+      c.rects[1, 1] = Cells.R("far", 5, 5, 1, 1);
+      Assert.False(c.rectsInCover(c.rects));
+    }
   }
 
   public class RectangleValueTests {
