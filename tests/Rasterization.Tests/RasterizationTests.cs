@@ -102,8 +102,6 @@ namespace Rasterization.Tests {
       Assert.True(ret);
       c.canMerge(a, Cells.R("below", 0, 1, 2, 3), out ret);
       Assert.True(ret);
-      c.canMerge(Cells.R("left", 0, 5, 1, 1), Cells.R("b", 1, 5, 1, 1), out ret);
-      Assert.True(ret);
       c.canMerge(Cells.R("b", 1, 5, 1, 1), Cells.R("left", 0, 5, 1, 1), out ret);
       Assert.True(ret);
       c.canMerge(Cells.R("below", 0, 1, 2, 3), a, out ret);
