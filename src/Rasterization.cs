@@ -82,7 +82,9 @@ namespace Dafny {
       return aa.CompareTo(bb);
     }
     public override int GetHashCode() {
-      return num.GetHashCode() + 29 * den.GetHashCode();
+      // Hashes the reduced form, so values that compare equal, like 1/2 and 2/4, hash alike.
+      var gcd = BigInteger.Max(BigInteger.One, BigInteger.GreatestCommonDivisor(num, den));
+      return (num / gcd).GetHashCode() + 29 * (den / gcd).GetHashCode();
     } 
     public override bool Equals(object obj) {
       if (obj is BigRational)

@@ -201,6 +201,7 @@ namespace Rasterization.Tests {
       Assert.True(Q(1, 4) + Q(1, 6) == Q(5, 12));
       Assert.True(Q(1, 2) == Q(2, 4));
       Assert.True(Q(1, 2).Equals(Q(2, 4)));
+      Assert.Equal(Q(1, 2).GetHashCode(), Q(2, 4).GetHashCode());
       Assert.True(Q(1, 3) - Q(1, 2) < BigRational.ZERO);
       Assert.True(Q(2, 3) * Q(3, 4) == Q(1, 2));
       Assert.True(Q(2, 3) > Q(3, 5));
