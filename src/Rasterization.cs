@@ -481,7 +481,8 @@ namespace __default {
       if ((_24_next).dtor_isRoot) {
         Rectangle _26_unused = new Rectangle();
         Rectangle _out7;
-        _this.merge(_23_r, _24_next, horizImprove, out _out7);
+        // The pair may touch across a row or column end, so it merges along the side it shares.
+        _this.merge(_23_r, _24_next, object.Equals(_23_r.dtor_y, _24_next.dtor_y), out _out7);
         _26_unused = _out7;
         optimized = false;
       } else {

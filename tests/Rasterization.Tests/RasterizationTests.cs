@@ -85,6 +85,14 @@ namespace Rasterization.Tests {
     }
 
     [Fact]
+    public void TheSquareFromMainBecomesOneRootTwoByTwo() {
+      var c = Cells.Cover(Cells.R("one", 0, 0, 1, 1), Cells.R("two", 0, 1, 1, 1), Cells.R("three", 1, 0, 1, 1), Cells.R("four", 1, 1, 1, 1));
+      c.optimize();
+      Assert.Equal(Cells.R("one", 0, 0, 2, 2), c.rects[0, 0]);
+      Assert.Equal(Cells.R("two", 0, 1, 2, 1, false), c.rects[0, 1]);
+    }
+
+    [Fact]
     public void SquaresTouchingAtACornerStayTwoRoots() {
       Rectangle one = Cells.R("one", 0, 0, 1, 1), four = Cells.R("four", 1, 1, 1, 1);
       var c = Cells.Cover(one, four);
