@@ -599,6 +599,9 @@ namespace __default {
         System.Numerics.BigInteger _37_i = System.Numerics.BigInteger.Zero;
         _37_i = 0;
         while ((_37_i) < (new BigInteger(((_this.rects).GetLength(0))))) {
+          if ((_37_i) > (0)) {
+            System.Console.Write((object)(Dafny.Sequence<char>.FromString(" ")));
+          }
           _this.toString((_this.rects)[(int)((_37_i)), (int)((_36_j))]);
           _37_i = (_37_i) + (1);
         }

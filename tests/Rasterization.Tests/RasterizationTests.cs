@@ -69,8 +69,8 @@ namespace Rasterization.Tests {
     public void DumpPrintsOneLinePerGridRow() {
       var c = Cells.Cover(Cells.R("wide", 0, 0, 2, 1), Cells.R("dot", 2, 1, 1, 1));
       string[] lines = Cells.Capture(c.dump).Split('\n');
-      Assert.Equal(new[] { "", "0,0,2,1,wide,True1,0,1,1,placeholder,False2,0,1,1,placeholder,False",
-        "0,1,1,1,placeholder,False1,1,1,1,placeholder,False2,1,1,1,dot,True", "" }, lines);
+      Assert.Equal(new[] { "", "0,0,2,1,wide,True 1,0,1,1,placeholder,False 2,0,1,1,placeholder,False",
+        "0,1,1,1,placeholder,False 1,1,1,1,placeholder,False 2,1,1,1,dot,True", "" }, lines);
     }
   }
 
