@@ -261,10 +261,8 @@ namespace __default {
       System.Numerics.BigInteger _7_maxX = System.Numerics.BigInteger.Zero;
       System.Numerics.BigInteger _8_maxY = System.Numerics.BigInteger.Zero;
       // The extents start at 1, so even an empty input gives a 1x1 grid.
-      System.Numerics.BigInteger _113_recover0 = (1);
-      System.Numerics.BigInteger _114_recover1 = (1);
-      _7_maxX = _113_recover0;
-      _8_maxY = _114_recover1;
+      _7_maxX = (1);
+      _8_maxY = (1);
       System.Numerics.BigInteger _9_i = System.Numerics.BigInteger.Zero;
       _9_i = 0;
       while ((_9_i) < (new BigInteger((r).Length))) {
@@ -279,9 +277,7 @@ namespace __default {
         _9_i = (_9_i) + (1);
       }
       Rectangle[,] _10_newRects = null;
-      Rectangle[,] _115_recover2 = default(Rectangle[,]);
-      _115_recover2 = new Rectangle[(int)((_7_maxX)), (int)((_8_maxY))];
-      _10_newRects = _115_recover2;
+      _10_newRects = new Rectangle[(int)((_7_maxX)), (int)((_8_maxY))];
       System.Numerics.BigInteger _11_s = System.Numerics.BigInteger.Zero;
       _11_s = (0);
       _9_i = (0);
@@ -340,11 +336,9 @@ namespace __default {
         _15_horizImprove = false;
       }
       System.Numerics.BigInteger _16_maxIter = System.Numerics.BigInteger.Zero;
-      System.Numerics.BigInteger _116_recover3 = default(System.Numerics.BigInteger);
       // Each pass is capped at one improve call per cell, so a pass on a 4x3 grid makes at most 12
       // calls.
-      _116_recover3 = (new BigInteger(((_this.rects).GetLength(0)))) * (new BigInteger(((_this.rects).GetLength(1))));
-      _16_maxIter = _116_recover3;
+      _16_maxIter = (new BigInteger(((_this.rects).GetLength(0)))) * (new BigInteger(((_this.rects).GetLength(1))));
       bool _17_done = false;
       _17_done = false;
       while (((!(_17_done)) && ((_16_maxIter) > (0)))) {
@@ -369,27 +363,19 @@ namespace __default {
       ret = false;
       Couverture _this = this;
       bool _18_horizSep = false;
-      bool _119_recover4 = default(bool);
       // a and b are mergeable horizontally when b starts where a ends in x and they share y and h.
       // They are mergeable vertically when b starts where a ends in y and they share x and w. For
       // example, a at x=0 with w=2 and b at x=2 match horizontally.
-      _119_recover4 = (object.Equals((a.dtor_x) + (a.dtor_w), b.dtor_x)) && ((object.Equals(a.dtor_h, b.dtor_h)) && (object.Equals(a.dtor_y, b.dtor_y)));
-      _18_horizSep = _119_recover4;
+      _18_horizSep = (object.Equals((a.dtor_x) + (a.dtor_w), b.dtor_x)) && ((object.Equals(a.dtor_h, b.dtor_h)) && (object.Equals(a.dtor_y, b.dtor_y)));
       bool _19_vertSep = false;
-      bool _120_recover5 = default(bool);
-      _120_recover5 = (object.Equals(a.dtor_x, b.dtor_x)) && ((object.Equals(a.dtor_w, b.dtor_w)) && (object.Equals((a.dtor_y) + (a.dtor_h), b.dtor_y)));
-      _19_vertSep = _120_recover5;
+      _19_vertSep = (object.Equals(a.dtor_x, b.dtor_x)) && ((object.Equals(a.dtor_w, b.dtor_w)) && (object.Equals((a.dtor_y) + (a.dtor_h), b.dtor_y)));
       if ((_18_horizSep) || (_19_vertSep)) {
         ret = true;
         return ;
       }
-      bool _121_recover6 = default(bool);
       // The same tests repeat with a and b swapped, so argument order does not matter.
-      _121_recover6 = (object.Equals((b.dtor_x) + (b.dtor_w), a.dtor_x)) && ((object.Equals(b.dtor_h, a.dtor_h)) && (object.Equals(b.dtor_y, a.dtor_y)));
-      _18_horizSep = _121_recover6;
-      bool _122_recover7 = default(bool);
-      _122_recover7 = (object.Equals(b.dtor_x, a.dtor_x)) && ((object.Equals(b.dtor_w, a.dtor_w)) && (object.Equals((b.dtor_y) + (b.dtor_h), a.dtor_y)));
-      _19_vertSep = _122_recover7;
+      _18_horizSep = (object.Equals((b.dtor_x) + (b.dtor_w), a.dtor_x)) && ((object.Equals(b.dtor_h, a.dtor_h)) && (object.Equals(b.dtor_y, a.dtor_y)));
+      _19_vertSep = (object.Equals(b.dtor_x, a.dtor_x)) && ((object.Equals(b.dtor_w, a.dtor_w)) && (object.Equals((b.dtor_y) + (b.dtor_h), a.dtor_y)));
       if ((_18_horizSep) || (_19_vertSep)) {
         ret = true;
         return ;
@@ -438,12 +424,9 @@ namespace __default {
       System.Numerics.BigInteger _20_x = new System.Numerics.BigInteger();
       System.Numerics.BigInteger _21_y = System.Numerics.BigInteger.Zero;
       System.Numerics.BigInteger _22_i = System.Numerics.BigInteger.Zero;
-      System.Numerics.BigInteger _123_recover8 = (0);
-      System.Numerics.BigInteger _124_recover9 = (0);
-      System.Numerics.BigInteger _125_recover10 = (new BigInteger(((_this.rects).GetLength(0)))) * (new BigInteger(((_this.rects).GetLength(1))));
-      _20_x = _123_recover8;
-      _21_y = _124_recover9;
-      _22_i = _125_recover10;
+      _20_x = (0);
+      _21_y = (0);
+      _22_i = (new BigInteger(((_this.rects).GetLength(0)))) * (new BigInteger(((_this.rects).GetLength(1))));
       // The scan starts at cell (0,0). If that cell is not a root, the first root after it in scan
       // order is used instead.
       Rectangle _23_r = new Rectangle();
@@ -495,14 +478,10 @@ namespace __default {
       Couverture _this = this;
       if ((((((0) <= (r.dtor_y)) && ((r.dtor_y) < (new BigInteger(((_this.rects).GetLength(1)))))) && ((0) <= (r.dtor_x))) && ((r.dtor_x) < (new BigInteger(((_this.rects).GetLength(0))))))) {
         if (horizImprove) {
-          System.Numerics.BigInteger _126_recover11 = default(System.Numerics.BigInteger);
-          _126_recover11 = (r.dtor_x) + (1);
           System.Numerics.BigInteger _27_i = System.Numerics.BigInteger.Zero;
-          _27_i = _126_recover11;
-          System.Numerics.BigInteger _127_recover12 = default(System.Numerics.BigInteger);
-          _127_recover12 = r.dtor_y;
+          _27_i = (r.dtor_x) + (1);
           System.Numerics.BigInteger _28_j = System.Numerics.BigInteger.Zero;
-          _28_j = _127_recover12;
+          _28_j = r.dtor_y;
           bool _29_found = false;
           _29_found = false;
           // In horizontal mode the scan runs row by row. It starts just right of r on r's row, and
@@ -522,21 +501,15 @@ namespace __default {
           // If no root is found, a sentinel is returned at (0,0) with size 1x1 and isRoot false.
           // Callers detect the end by isRoot, not by the label.
           if (!(_29_found)) {
-            Rectangle _128_recover13 = default(Rectangle);
-            _128_recover13 = new Rectangle(new Rectangle_Rectangle(Dafny.Sequence<char>.FromString("endOfCouv"), 0, 0, (1), (1), false));
             Rectangle _30_endRect = new Rectangle();
-            _30_endRect = _128_recover13;
+            _30_endRect = new Rectangle(new Rectangle_Rectangle(Dafny.Sequence<char>.FromString("endOfCouv"), 0, 0, (1), (1), false));
             ret = _30_endRect;
           }
         } else {
-          System.Numerics.BigInteger _129_recover14 = default(System.Numerics.BigInteger);
-          _129_recover14 = r.dtor_x;
           System.Numerics.BigInteger _31_i = System.Numerics.BigInteger.Zero;
-          _31_i = _129_recover14;
-          System.Numerics.BigInteger _130_recover15 = default(System.Numerics.BigInteger);
-          _130_recover15 = (r.dtor_y) + (1);
+          _31_i = r.dtor_x;
           System.Numerics.BigInteger _32_j = System.Numerics.BigInteger.Zero;
-          _32_j = _130_recover15;
+          _32_j = (r.dtor_y) + (1);
           bool _33_found = false;
           _33_found = false;
           // In vertical mode the scan runs column by column. It starts just below r, and every
@@ -553,19 +526,15 @@ namespace __default {
             _31_i = (_31_i) + (1);
           }
           if (!(_33_found)) {
-            Rectangle _131_recover16 = default(Rectangle);
-            _131_recover16 = new Rectangle(new Rectangle_Rectangle(Dafny.Sequence<char>.FromString("endOfCouv"), 0, 0, (1), (1), false));
             Rectangle _34_endRect = new Rectangle();
-            _34_endRect = _131_recover16;
+            _34_endRect = new Rectangle(new Rectangle_Rectangle(Dafny.Sequence<char>.FromString("endOfCouv"), 0, 0, (1), (1), false));
             ret = _34_endRect;
           }
         }
       } else {
         // If r lies outside the grid, a different sentinel is returned, also with isRoot false.
-        Rectangle _132_recover17 = default(Rectangle);
-        _132_recover17 = new Rectangle(new Rectangle_Rectangle(Dafny.Sequence<char>.FromString("rxyOutOfBounds"), 0, 0, (1), (1), false));
         Rectangle _35_outOfCouv = new Rectangle();
-        _35_outOfCouv = _132_recover17;
+        _35_outOfCouv = new Rectangle(new Rectangle_Rectangle(Dafny.Sequence<char>.FromString("rxyOutOfBounds"), 0, 0, (1), (1), false));
         ret = _35_outOfCouv;
       }
     }
