@@ -1,7 +1,7 @@
 using System;
 using System.Numerics;
 namespace Dafny {
-  using Set = DafnySet<object>;
+  using Set = Set<object>;
   using Seq = Sequence<object>;
 }
 

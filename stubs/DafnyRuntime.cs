@@ -1,9 +1,9 @@
 // Stand-in for the part of the Dafny C# runtime that src/ calls: Dafny.Sequence<T>, Dafny.Helpers.QuantInt,
-// and the DafnySet<T> that the Set alias in src/__default.cs names. Written from those callers alone.
+// and the Set<T> that the Set alias in src/__default.cs names. Written from those callers alone.
 using System;
 using System.Numerics;
 namespace Dafny {
-  public class DafnySet<T> {
+  public class Set<T> {
   }
   public class Sequence<T> {
     readonly T[] elmts;
